@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class CalculateStats : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}
