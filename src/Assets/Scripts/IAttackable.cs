@@ -1,0 +1,4 @@
+public interface IAttackable
+{
+    void Attack(IDamageable target);
+}
