@@ -55,3 +55,133 @@ public class JobTests
         Assert.False(animator.GetBool("Moving"));
     }
 }
+
+public class CombatTests
+{
+    private static bool[] Colors(Enemy enemy) => new[] { "red", "green", "blue" }.Select(enemy.animator.GetBool).ToArray();
+
+    [Fact]
+    public void WavesSpawnColouredEnemiesThatChaseThePlayer()
+    {
+        ToMainScene();
+        Run("wait 1.02");
+        Transform player = GameObject.Find("Player").transform;
+        Enemy[] enemies = Object.FindObjectsOfType<Enemy>();
+        Assert.Equal(10, enemies.Length);
+        foreach (var enemy in enemies)
+        {
+            Assert.InRange(enemy.transform.position.x, -13, 15);
+            Assert.InRange(enemy.transform.position.y, -10, 10);
+            Assert.Single(Colors(enemy), true);
+            float[] resists = { enemy.FireResist, enemy.NatureResist, enemy.WaterResist };
+            Assert.Equal(1 + 13f, resists[System.Array.IndexOf(Colors(enemy), true)]);
+            Assert.Equal(16f, resists.Sum());
+        }
+        float[] before = enemies.Select(e => (e.transform.position - player.position).magnitude).ToArray();
+        Run("wait 2");
+        for (int i = 0; i < enemies.Length; i++)
+        {
+            if (enemies[i] != null)
+            {
+                Assert.True((enemies[i].transform.position - player.position).magnitude < before[i]);
+                Assert.Equal(enemies[i].transform.position.x >= player.position.x, enemies[i].GetComponent<SpriteRenderer>().flipX);
+            }
+        }
+        RoundManager.roundCount = 2;
+        while (Scenes.EnemyType.numberOfEnemies == 10)
+        {
+            Run("wait 0.02");
+        }
+        Assert.Equal(7.5f, Scenes.EnemyType.repeatRate);
+        Assert.Equal(11, Object.FindObjectsOfType<Enemy>().Count(e => !Colors(e).Contains(true)));
+    }
+
+    [Fact]
+    public void AnOrbHitDamagesFlashesAndSlowsAndAKillGivesXPAndMeat()
+    {
+        ToMainScene();
+        Scenes.EnemyType.numberOfEnemies = 0;
+        Transform fire = GameObject.Find("Fire").transform;
+        Enemy enemy = Spawn(fire.position);
+        Run("wait 0.02");
+        Assert.Equal(Scenes.EnemyType.health - ElementalDamageCalculate.CalculateDamageGiven(11, enemy.FireResist), Health(enemy));
+        Assert.Equal(0.5f, enemy.GetComponent<SpriteRenderer>().material.color.a);
+        var movement = enemy.GetComponent<EnemyMovement>();
+        Assert.Equal(0.5f, movement.currentMoveSpeed);
+        Run("wait 0.5");
+        Assert.Equal(3f, movement.currentMoveSpeed);
+
+        Scenes.EnemyType.health = 1;
+        DropItem.dropChance = 100;
+        Enemy dying = Spawn(fire.position);
+        Run("wait 0.02");
+        Assert.True(dying.animator.GetBool("live"));
+        Run("wait 0.3");
+        Assert.True(dying == null);
+        Assert.Contains("XP: 0.05\n", Run("show"));
+        Assert.Single(GameObject.FindGameObjectsWithTag("Meat"));
+    }
+
+    [Fact]
+    public void AnEnemyTouchingThePlayerAttacksAndHurtsIt()
+    {
+        ToMainScene();
+        Scenes.EnemyType.numberOfEnemies = 0;
+        Enemy enemy = Spawn(new Vector3(0.9f, 0));
+        Run("wait 0.02");
+        Assert.True(enemy.animator.GetBool("attack"));
+        Assert.False(enemy.GetComponent<EnemyMovement>().IsMoving);
+        Assert.Contains("Health: Health5\n", Run("show"));
+        Spawn(new Vector3(-0.9f, 0));
+        Run("wait 0.5");
+        Assert.Contains("Health: Health5\n", Run("show"));
+
+        Find<Player>("Player").CurrentHealth = 1;
+        Run("wait 0.5");
+        Spawn(new Vector3(0, 0.9f));
+        Run("wait 0.02");
+        Assert.Contains("Restart: on\n", Run("show"));
+        Assert.Equal(0, Time.timeScale);
+    }
+
+    [Fact]
+    public void MeatRestoresFullHealth()
+    {
+        ToMainScene();
+        Scenes.EnemyType.numberOfEnemies = 0;
+        var player = Find<Player>("Player");
+        player.CurrentHealth = 2;
+        GameObject meat = Object.Instantiate(Spawn(new Vector3(20, 0)).dropItem, new Vector3(0.5f, 0), Quaternion.identity);
+        Run("wait 0.02");
+        Assert.Equal(6, player.CurrentHealth);
+        Assert.True(player.restoreHealthAnimation.activeSelf);
+        Assert.True(meat == null);
+        Run("wait 1");
+        Assert.False(player.restoreHealthAnimation.activeSelf);
+    }
+}
+
+public class RuleTests
+{
+    [Fact]
+    public void DamageIsTheFormulaRoundedToTheNearest()
+    {
+        Assert.Equal(2, ElementalDamageCalculate.CalculateDamageGiven(5, 1));
+        Assert.Equal(0, ElementalDamageCalculate.CalculateDamageGiven(1, 1));
+        Assert.Equal(6, ElementalDamageCalculate.CalculateDamageGiven(11, 1));
+    }
+
+    [Fact]
+    public void AnEnemyTakesTheElementOfTheWeightsItsDrawFalls()
+    {
+        ToMainScene();
+        Scenes.EnemyType.numberOfEnemies = 0;
+        foreach (var (weights, color) in new[] { (new[] { 0f, 1f, 0f }, "green"), (new[] { 0f, 0f, 1f }, "blue"), (new[] { 1f, 0f, 0f }, "red") })
+        {
+            (EnemyModifyWeight.fireWeight, EnemyModifyWeight.natureWeight, EnemyModifyWeight.waterWeight) = (weights[0], weights[1], weights[2]);
+            Enemy[] enemies = Enumerable.Range(0, 5).Select(i => Spawn(new Vector3(20 + 2 * i, 20))).ToArray();
+            Run("wait 0.02");
+            Assert.All(enemies, e => Assert.True(e.animator.GetBool(color)));
+        }
+    }
+}
