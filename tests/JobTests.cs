@@ -185,3 +185,131 @@ public class RuleTests
         }
     }
 }
+
+public class UpgradeTests
+{
+    private static float FromCenter(string orb) => (GameObject.Find(orb).transform.position - GameObject.Find("RotationCenter").transform.position).magnitude;
+
+    private static void Click(string button, int times = 1)
+    {
+        for (int i = 0; i < times; i++)
+        {
+            Assert.Equal("", Run("click " + button));
+        }
+    }
+
+    [Fact]
+    public void TwoHundredXPLevelsUpAndOpensTheSkillPanel()
+    {
+        ToMainScene();
+        var player = Find<Player>("Player");
+        player.CurrentHealth = 3;
+        Object.FindObjectOfType<PlayerLevel>().GainXP(200);
+        Run("wait 0.02");
+        string screen = Run("show");
+        foreach (var line in new[] { "Level: 2", "StatPoint: 1", "XP: 0", "Continue: on" })
+        {
+            Assert.Contains(line + "\n", screen);
+        }
+        Assert.Equal(220, Scenes.Stats.xpToNextLevel);
+        Assert.Equal(6, player.CurrentHealth);
+        Assert.Equal(0, Time.timeScale);
+    }
+
+    [Fact]
+    public void StatPointsBuyStepsThatComeBackNextRound()
+    {
+        ToMainScene();
+        Scenes.EnemyType.numberOfEnemies = 0;
+        Object.FindObjectOfType<PlayerLevel>().GainXP(200);
+        Run("wait 0.02");
+        Scenes.Stats.statPoint.Value = 11;
+        Run("wait 0.02");
+        float area = FromCenter("Nature");
+        Click("FireUpgrade");
+        Assert.Equal(0.65f, GameObject.Find("Fire").transform.localScale.x, 4);
+        Click("OrbArea");
+        Assert.Equal(area + 0.01f, FromCenter("Nature"), 4);
+        Click("OrbSpeed");
+        Assert.Equal(200, RotateAroundCharacter.rotationSpeed);
+        Click("PlayerSpeed");
+        Assert.Equal(6.3f, Scenes.Stats.speed.Value, 4);
+        Click("DropChance");
+        Assert.Equal(6, DropItem.dropChance);
+        string screen = Run("show");
+        foreach (var line in new[] { "FireProgress: Fire1", "OrbAreaProgress: OrbArea1", "OrbSpeedProgress: OrbSpeed1", "PlayerSpeedProgress: PlayerSpeed1", "DropChanceProgress: DropChance1", "FireEvolve: off" })
+        {
+            Assert.Contains(line + "\n", screen);
+        }
+        Click("FireUpgrade", 5);
+        Assert.Contains("FireUpgrade: off\nFireEvolve: on\n", Run("show"));
+        Click("FireEvolve");
+        foreach (var button in new[] { "FireUpgrade", "FireEvolve", "NatureUpgrade", "NatureEvolve", "WaterUpgrade", "WaterEvolve", "OrbArea", "OrbSpeed", "PlayerSpeed", "DropChance" })
+        {
+            Assert.Equal(button + " is off\n", Run("click " + button));
+        }
+        Click("Continue");
+        Assert.Null(GameObject.Find("SkillUpgradePanel"));
+        Assert.Equal(1, Time.timeScale);
+
+        float fireArea = FromCenter("Fire");
+        Object.FindObjectOfType<RoundManager>().EndRound();
+        Click("Water", 10);
+        Click("Skip");
+        Assert.Equal(1.4f, GameObject.Find("Fire").transform.localScale.x, 4);
+        Assert.Equal(fireArea, FromCenter("Fire"), 4);
+        Object.FindObjectOfType<PlayerLevel>().GainXP(220);
+        Run("wait 0.02");
+        screen = Run("show");
+        foreach (var line in new[] { "FireUpgrade: off", "FireEvolve: off", "FireProgress: Fire6", "NatureUpgrade: on", "OrbAreaProgress: OrbArea1" })
+        {
+            Assert.Contains(line + "\n", screen);
+        }
+        Assert.True(Find<Animator>("Fire").GetBool("FireEvolve"));
+    }
+
+    [Fact]
+    public void EvolvedOrbsBurnSlowAndHeal()
+    {
+        ToMainScene();
+        Scenes.EnemyType.numberOfEnemies = 0;
+        Scenes.EnemyType.health = 100;
+        var player = Find<Player>("Player");
+        Object.FindObjectOfType<PlayerLevel>().GainXP(200);
+        Run("wait 0.02");
+        Scenes.Stats.statPoint.Value = 21;
+        Run("wait 0.02");
+        Click("NatureUpgrade", 6);
+        player.CurrentHealth = 4;
+        Click("NatureEvolve");
+        Assert.Equal(5, player.CurrentHealth);
+        Click("FireUpgrade", 6);
+        Click("FireEvolve");
+        Click("WaterUpgrade", 6);
+        Click("WaterEvolve");
+        Click("Continue");
+        Run("wait 5");
+        Assert.Equal(6, player.CurrentHealth);
+        Run("wait 5");
+        Assert.Equal(6, player.CurrentHealth);
+
+        Enemy burning = Spawn(GameObject.Find("Fire").transform.position);
+        Run("wait 0.02");
+        int damage = ElementalDamageCalculate.CalculateDamageGiven(11, burning.FireResist);
+        Assert.True(burning.fireEvolveAnimation.activeSelf);
+        Assert.Equal(100 - 2 * damage, Health(burning));
+        Run("wait 1");
+        Assert.Equal(100 - 3 * damage, Health(burning));
+        Run("wait 3");
+        Assert.False(burning.fireEvolveAnimation.activeSelf);
+
+        Enemy soaked = Spawn(GameObject.Find("Water").transform.position);
+        Run("wait 0.02");
+        var movement = soaked.GetComponent<EnemyMovement>();
+        var body = soaked.GetComponent<Rigidbody2D>();
+        Assert.Equal((0.3f, 20f), (movement.currentMoveSpeed, body.mass));
+        Assert.Equal(0.3f, body.velocity.magnitude, 4);
+        Run("wait 2");
+        Assert.Equal((3f, 1f), (movement.currentMoveSpeed, body.mass));
+    }
+}
