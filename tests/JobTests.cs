@@ -184,6 +184,19 @@ public class RuleTests
             Assert.All(enemies, e => Assert.True(e.animator.GetBool(color)));
         }
     }
+
+    [Fact]
+    public void TheStrongestResistGainsWeightFireBeforeNatureBeforeWater()
+    {
+        ToMainScene();
+        Enemy enemy = Spawn(new Vector3(20, 20));
+        EnemyModifyWeight.ModifyWeight(enemy);
+        enemy.NatureResist = enemy.WaterResist = 3;
+        EnemyModifyWeight.ModifyWeight(enemy);
+        enemy.WaterResist = 4;
+        EnemyModifyWeight.ModifyWeight(enemy);
+        Assert.Equal((1.01f, 1.01f, 1.01f), (EnemyModifyWeight.fireWeight, EnemyModifyWeight.natureWeight, EnemyModifyWeight.waterWeight));
+    }
 }
 
 public class UpgradeTests
@@ -311,5 +324,98 @@ public class UpgradeTests
         Assert.Equal(0.3f, body.velocity.magnitude, 4);
         Run("wait 2");
         Assert.Equal((3f, 1f), (movement.currentMoveSpeed, body.mass));
+    }
+}
+
+public class RoundTests
+{
+    [Fact]
+    public void ARoundLastsTwoMinutesThenWeighsTheLivingEnemies()
+    {
+        ToMainScene();
+        Assert.Contains("Round: 1\n", Run("show"));
+        Assert.Equal(1 + 13 / 2f, Scenes.EnemyType.health);
+        Scenes.EnemyType.numberOfEnemies = 1;
+        Run("axis 1 0");
+        Run("wait 119.9");
+        Assert.Equal("mainScene", SceneManager.GetActiveScene().name);
+        int[] living = new[] { "red", "green", "blue" }.Select(color => Object.FindObjectsOfType<Enemy>().Count(e => e.animator.GetBool(color))).ToArray();
+        Assert.True(living.Sum() > 5);
+        Run("wait 0.2");
+        Assert.Contains("CharacterScreen\nSkillPoint: 10\n", Run("show"));
+        float[] weights = { EnemyModifyWeight.fireWeight, EnemyModifyWeight.natureWeight, EnemyModifyWeight.waterWeight };
+        Assert.Equal(living.Select(n => 1 + 0.01f * n), weights, (a, b) => System.Math.Abs(a - b) < 1e-4);
+        for (int i = 0; i < 10; i++)
+        {
+            Run("click Water");
+        }
+        Run("click Skip");
+        Assert.Contains("Round: 2\n", Run("show"));
+    }
+
+    [Fact]
+    public void PauseStopsTimeAndSoundMutesTheThemeSong()
+    {
+        ToMainScene();
+        Transform player = GameObject.Find("Player").transform;
+        Run("axis 1 0");
+        Run("click Pause");
+        Vector3 paused = player.position;
+        Run("wait 1");
+        Assert.Equal(paused, player.position);
+        Assert.Contains("Resume: on\n", Run("show"));
+        Run("click Resume");
+        Run("wait 0.1");
+        Assert.True(player.position.x > paused.x);
+        Assert.Null(GameObject.Find("GamePaused"));
+
+        Run("click Sound");
+        Assert.True(ThemeSong.themeSong.mute);
+        Assert.Contains("Sound: SoundOff, on\n", Run("show"));
+        Run("click Sound");
+        Assert.False(ThemeSong.themeSong.mute);
+        Assert.Contains("Sound: SoundOn, on\n", Run("show"));
+    }
+
+    private static void Lose()
+    {
+        Scenes.EnemyType.numberOfEnemies = 0;
+        Find<Player>("Player").CurrentHealth = 1;
+        Spawn(new Vector3(0.9f, 0));
+        Run("wait 0.02");
+        Assert.Equal(0, Time.timeScale);
+    }
+
+    [Fact]
+    public void EveryRestartBringsBackTheStartingValues()
+    {
+        ToMainScene();
+        for (int game = 0; game < 2; game++)
+        {
+            Object.FindObjectOfType<PlayerLevel>().GainXP(200);
+            Run("wait 0.02");
+            Run("click OrbSpeed");
+            Run("click Continue");
+            RoundManager.roundCount = 3;
+            GameManager played = GameManager.Instance;
+            Lose();
+            Run("click Restart");
+            Assert.Equal("StartScreen", SceneManager.GetActiveScene().name);
+            Assert.Equal(1, Time.timeScale);
+            Assert.Equal((1, 150f), (RoundManager.roundCount, RotateAroundCharacter.rotationSpeed));
+            Assert.Equal((1f, 8f, 10), (Scenes.EnemyType.health, Scenes.EnemyType.repeatRate, Scenes.EnemyType.numberOfEnemies));
+            var stats = Scenes.Stats;
+            Assert.Equal(new[] { 6f, 1f, 0f, 1f, 1f, 1f }, new Stat[] { stats.speed, stats.currentLevel, stats.statPoint, stats.fireDamage, stats.natureDamage, stats.waterDamage }.Select(s => s.Value));
+            Assert.Equal(0, stats.currentXP);
+            Assert.True(played == null);
+            Assert.Equal(0, GameManager.Instance.orbSpeedImageCount);
+            Run("click Start");
+            Assert.Contains("FireValue: 1\n", Run("show"));
+            for (int i = 0; i < 10; i++)
+            {
+                Run("click Fire");
+            }
+            Run("click Skip");
+        }
     }
 }

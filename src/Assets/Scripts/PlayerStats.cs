@@ -25,13 +25,13 @@ public class PlayerStats : ScriptableObject
 
     public void ResetValues()
     {
-        speed = _defaultSpeed;
-        currentLevel = _defaultLevel;
-        statPoint = _statPoint;
+        speed = new MainStat(_defaultSpeed.Value);
+        currentLevel = new MainStat(_defaultLevel.Value);
+        statPoint = new MainStat(_statPoint.Value);
 
-        fireDamage = _defaultFireDamage;
-        natureDamage = _defaultNatureDamage;
-        waterDamage = _defaultWaterDamage;
+        fireDamage = new ElementalStat(_defaultFireDamage.Value);
+        natureDamage = new ElementalStat(_defaultNatureDamage.Value);
+        waterDamage = new ElementalStat(_defaultWaterDamage.Value);
 
         currentXP = _XP;
     }
