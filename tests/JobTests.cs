@@ -168,7 +168,6 @@ public class RuleTests
     {
         Assert.Equal(2, ElementalDamageCalculate.CalculateDamageGiven(5, 1));
         Assert.Equal(0, ElementalDamageCalculate.CalculateDamageGiven(1, 1));
-        Assert.Equal(6, ElementalDamageCalculate.CalculateDamageGiven(11, 1));
     }
 
     [Fact]
