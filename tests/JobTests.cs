@@ -94,6 +94,10 @@ public class CombatTests
         }
         Assert.Equal(7.5f, Scenes.EnemyType.repeatRate);
         Assert.Equal(11, Object.FindObjectsOfType<Enemy>().Count(e => !Colors(e).Contains(true)));
+        // The shorter rate holds at once: the next spawn comes 7.5 s later, not 8.
+        GameObject.Find("Player").transform.position = new Vector3(1000, 0);
+        Run("wait 7.6");
+        Assert.Equal(12, Scenes.EnemyType.numberOfEnemies);
     }
 
     [Fact]
@@ -392,8 +396,10 @@ public class RoundTests
         for (int game = 0; game < 2; game++)
         {
             Object.FindObjectOfType<PlayerLevel>().GainXP(200);
+            Scenes.Stats.statPoint.Value++;
             Run("wait 0.02");
             Run("click OrbSpeed");
+            Run("click DropChance");
             Run("click Continue");
             RoundManager.roundCount = 3;
             GameManager played = GameManager.Instance;
@@ -401,11 +407,11 @@ public class RoundTests
             Run("click Restart");
             Assert.Equal("StartScreen", SceneManager.GetActiveScene().name);
             Assert.Equal(1, Time.timeScale);
-            Assert.Equal((1, 150f), (RoundManager.roundCount, RotateAroundCharacter.rotationSpeed));
+            Assert.Equal((1, 150f, 5f), (RoundManager.roundCount, RotateAroundCharacter.rotationSpeed, DropItem.dropChance));
             Assert.Equal((1f, 8f, 10), (Scenes.EnemyType.health, Scenes.EnemyType.repeatRate, Scenes.EnemyType.numberOfEnemies));
             var stats = Scenes.Stats;
             Assert.Equal(new[] { 6f, 1f, 0f, 1f, 1f, 1f }, new Stat[] { stats.speed, stats.currentLevel, stats.statPoint, stats.fireDamage, stats.natureDamage, stats.waterDamage }.Select(s => s.Value));
-            Assert.Equal(0, stats.currentXP);
+            Assert.Equal((0, 200), (stats.currentXP, stats.xpToNextLevel));
             Assert.True(played == null);
             Assert.Equal(0, GameManager.Instance.orbSpeedImageCount);
             Run("click Start");

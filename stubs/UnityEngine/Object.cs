@@ -124,7 +124,9 @@ namespace UnityEngine
 
         public void StopCoroutine(Coroutine routine) => routine.stopped = true;
 
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => StartCoroutine(Repeat(methodName, time, repeatRate));
+        public void InvokeRepeating(string methodName, float time, float repeatRate) => StartCoroutine(Repeat(methodName, time, repeatRate)).invoke = methodName;
+
+        public void CancelInvoke(string methodName) => routines.FindAll(r => r.invoke == methodName).ForEach(StopCoroutine);
 
         private IEnumerator Repeat(string methodName, float time, float repeatRate)
         {
@@ -155,6 +157,7 @@ namespace UnityEngine
     public sealed class Coroutine
     {
         internal IEnumerator routine;
+        internal string invoke;
         internal bool stopped;
         private double resumeAt;
         private int frame;

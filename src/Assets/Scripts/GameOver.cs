@@ -27,6 +27,7 @@ public class GameOver : MonoBehaviour
         DestroyDontDestroyOnLoadObjects();
         RoundManager.ResetRoundCount();
         RotateAroundCharacter.ResetrotationSpeed();
+        DropItem.dropChance = 5f;
         SceneManager.LoadScene("StartScreen");
     }
 

@@ -22,6 +22,7 @@ public class PlayerStats : ScriptableObject
     private ElementalStat _defaultNatureDamage = new ElementalStat(1);
     private ElementalStat _defaultWaterDamage = new ElementalStat(1);
     private int _XP = 0;
+    private int _xpToNextLevel = 200;
 
     public void ResetValues()
     {
@@ -34,5 +35,6 @@ public class PlayerStats : ScriptableObject
         waterDamage = new ElementalStat(_defaultWaterDamage.Value);
 
         currentXP = _XP;
+        xpToNextLevel = _xpToNextLevel;
     }
 }

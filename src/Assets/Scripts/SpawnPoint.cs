@@ -34,6 +34,8 @@ public class SpawnPoint : MonoBehaviour
             if(enemyType.repeatRate >= 2)
             {
                 enemyType.repeatRate -= 0.5f;
+                CancelInvoke("Spawn");
+                InvokeRepeating("Spawn", enemyType.repeatRate, enemyType.repeatRate);
                 Debug.Log("süre kısaldı");
             }
         }
