@@ -39,7 +39,7 @@ public class EnemyMovement : MonoBehaviour
             rb.velocity = Vector2.zero;
         }
 
-        if (enemy.transform.position.x < target.transform.position.x)
+        if (enemy.position.x < target.position.x)
         {
             spriteRenderer.flipX = false;
         }

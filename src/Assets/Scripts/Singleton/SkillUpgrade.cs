@@ -228,10 +228,9 @@ public class SkillUpgrade : MonoBehaviour
         {
             elementTransform.localScale = new Vector3(circleSize, circleSize, circleSize);
 
-            BoxCollider colliderCheck = elementTransform.GetComponent<BoxCollider>();
-            if (colliderCheck != null)
+            BoxCollider collider = elementTransform.GetComponent<BoxCollider>();
+            if (collider != null)
             {
-                BoxCollider collider = elementTransform.GetComponent<BoxCollider>();
                 collider.size = new Vector3(circleSize, circleSize, circleSize);
             }
         }
@@ -249,8 +248,8 @@ public class SkillUpgrade : MonoBehaviour
     private void CalculateOrbArea(string element, float value)
     {
         elementTransform = player.transform.Find(element);
-        Vector3 dirVector = (elementTransform.position - rotationCenterTransform.transform.position).normalized;
-        elementTransform.transform.position += dirVector * value;
+        Vector3 dirVector = (elementTransform.position - rotationCenterTransform.position).normalized;
+        elementTransform.position += dirVector * value;
     }
 
     private void UpdateAll()
