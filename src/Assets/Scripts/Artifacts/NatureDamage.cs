@@ -28,13 +28,13 @@ public class NatureDamage : ElementDamage
         isHealing = true;
         while (true)
         {
-            if (player.CurrentHealth < 6)
+            if (player.CurrentHealth < player.stats.health.Value)
             {
                 player.CurrentHealth += 1f;
 
-                if (player.CurrentHealth > 6)
+                if (player.CurrentHealth > player.stats.health.Value)
                 {
-                    player.CurrentHealth = 6;
+                    player.CurrentHealth = player.stats.health.Value;
                 }
 
                 StartCoroutine(RestoreHealth.restoreHealth(player));
