@@ -4,9 +4,9 @@ public class Stat
     private float statValue;
     private string name;
 
-    public Stat(float Stat)
+    public Stat(float value)
     {
-        statValue = Stat;
+        statValue = value;
     }
 
     public string Name
@@ -24,10 +24,10 @@ public class Stat
 
 public class MainStat : Stat
 {
-    public MainStat(float Stat) : base(Stat) { }
+    public MainStat(float value) : base(value) { }
 }
 
 public class ElementalStat : Stat
 {
-    public ElementalStat(float Stat) : base(Stat) { }
+    public ElementalStat(float value) : base(value) { }
 }
